@@ -1,0 +1,39 @@
+using System.IO;
+using System.Text;
+
+namespace crisp
+{
+  //-------------------------------------------------------------------------------
+  /// <summary>
+  /// Text and binary output to a file that callers never close, so the stream is unbuffered and
+  /// every write is in the file at once.
+  /// </summary>
+  //-------------------------------------------------------------------------------
+  public class CSFileStream
+  {
+    FileStream m_Stream = null;
+    Encoding m_Encoding = null;
+
+    public CSFileStream(string path, FileMode mode)
+      : this(path, mode, Encoding.Default)
+    {
+    }
+
+    public CSFileStream(string path, FileMode mode, Encoding encoding)
+    {
+      m_Stream = new FileStream(path, mode, FileAccess.Write, FileShare.Read, 1);
+      m_Encoding = encoding;
+    }
+
+    public void Write(string str)
+    {
+      byte[] bytes = m_Encoding.GetBytes(str);
+      m_Stream.Write(bytes, 0, bytes.Length);
+    }
+
+    public Stream Stream
+    {
+      get { return m_Stream; }
+    }
+  }
+}
