@@ -180,8 +180,9 @@ namespace crisp
     public static string GetAssemblyVersion(System.Reflection.Assembly asm)
     {
       object[] objs = asm.GetCustomAttributes(typeof(AssemblyVersionAttribute),false);
+      // The compiler keeps AssemblyVersion in the assembly's name rather than among its attributes.
       if (objs == null || objs.Length == 0)
-        return null;
+        return asm.GetName().Version.ToString();
 
       return ((AssemblyVersionAttribute)objs[0]).Version;
     }
