@@ -47,9 +47,9 @@ namespace Reticulata
 			buf += (", " + resName);
 			buf += (", \"" + classname + "\" ");
 			buf += (CSRCWindow.MakeStyleString(style, notStyle));
-			// Pixels are turned into dialog units using the control's own font.
-			buf += ("," + CSRCFileStream.DLUX(x, ctrl.Font) + "," + CSRCFileStream.DLUY(y, ctrl.Font));
-			buf += ("," + CSRCFileStream.DLUX(ctrl.Width, ctrl.Font) + "," + CSRCFileStream.DLUY(ctrl.Height, ctrl.Font));
+			// Pixels are turned into dialog units of the form's font, the font of the dialog.
+			buf += ("," + CSRCFileStream.DLUX(x, form) + "," + CSRCFileStream.DLUY(y, form));
+			buf += ("," + CSRCFileStream.DLUX(ctrl.Width, form) + "," + CSRCFileStream.DLUY(ctrl.Height, form));
 			buf += (CRLF);
 
 			return true;

@@ -121,13 +121,12 @@ namespace Reticulata
             {
                 return false;
             }
-            // Text is quoted as it stands; an embedded quote is not escaped.
-            buf += "\"" + ctrl.Text + "\",";
+            buf += "\"" + CSRCFileStream.Escape(ctrl.Text) + "\",";
             buf += id;
-            buf += "," + CSRCFileStream.DLUX(ctrl_left, ctrl.Font) + "," +
-                 CSRCFileStream.DLUY(ctrl_top, ctrl.Font);
-            buf += "," + CSRCFileStream.DLUX(ctrl.Width, ctrl.Font) + "," +
-                 CSRCFileStream.DLUY(ctrl.Height, ctrl.Font);
+            buf += "," + CSRCFileStream.DLUX(ctrl_left, form) + "," +
+                 CSRCFileStream.DLUY(ctrl_top, form);
+            buf += "," + CSRCFileStream.DLUX(ctrl.Width, form) + "," +
+                 CSRCFileStream.DLUY(ctrl.Height, form);
             buf += CSRCWindow.MakeStyleString(style.ToString(), not_style);
             buf += CRLF;
 
@@ -163,10 +162,10 @@ namespace Reticulata
             }
             buf += "COMBOBOX ";
             buf += id;
-            buf += "," + CSRCFileStream.DLUX(ctrl_left, ctrl.Font) + "," +
-                 CSRCFileStream.DLUY(ctrl_top, ctrl.Font);
-            buf += "," + CSRCFileStream.DLUX(ctrl.Width, ctrl.Font) + "," +
-                 CSRCFileStream.DLUY(ctrl.Height, ctrl.Font);
+            buf += "," + CSRCFileStream.DLUX(ctrl_left, form) + "," +
+                 CSRCFileStream.DLUY(ctrl_top, form);
+            buf += "," + CSRCFileStream.DLUX(ctrl.Width, form) + "," +
+                 CSRCFileStream.DLUY(ctrl.Height, form);
             buf += CSRCWindow.MakeStyleString(style.ToString(), not_style);
             buf += CRLF;
 
@@ -203,10 +202,10 @@ namespace Reticulata
             }
             buf += "LISTBOX ";
             buf += id;
-            buf += "," + CSRCFileStream.DLUX(ctrl_left, ctrl.Font) + "," +
-                 CSRCFileStream.DLUY(ctrl_top, ctrl.Font);
-            buf += "," + CSRCFileStream.DLUX(ctrl.Width, ctrl.Font) + "," +
-                 CSRCFileStream.DLUY(ctrl.Height, ctrl.Font);
+            buf += "," + CSRCFileStream.DLUX(ctrl_left, form) + "," +
+                 CSRCFileStream.DLUY(ctrl_top, form);
+            buf += "," + CSRCFileStream.DLUX(ctrl.Width, form) + "," +
+                 CSRCFileStream.DLUY(ctrl.Height, form);
             buf += CSRCWindow.MakeStyleString(style.ToString(), not_style);
             buf += CRLF;
 
@@ -242,12 +241,12 @@ namespace Reticulata
                 ctrl_top += parent.Top;
             }
             buf += "LTEXT ";
-            buf += "\"" + ctrl.Text + "\",";
+            buf += "\"" + CSRCFileStream.Escape(ctrl.Text) + "\",";
             buf += id;
-            buf += "," + CSRCFileStream.DLUX(ctrl_left, ctrl.Font) + "," +
-                 CSRCFileStream.DLUY(ctrl_top, ctrl.Font);
-            buf += "," + CSRCFileStream.DLUX(ctrl.Width, ctrl.Font) + "," +
-                 CSRCFileStream.DLUY(ctrl.Height, ctrl.Font);
+            buf += "," + CSRCFileStream.DLUX(ctrl_left, form) + "," +
+                 CSRCFileStream.DLUY(ctrl_top, form);
+            buf += "," + CSRCFileStream.DLUX(ctrl.Width, form) + "," +
+                 CSRCFileStream.DLUY(ctrl.Height, form);
             buf += CSRCWindow.MakeStyleString(null, not_style);
             buf += CRLF;
 
@@ -301,10 +300,10 @@ namespace Reticulata
             }
             buf += "EDITTEXT ";
             buf += id;
-            buf += "," + CSRCFileStream.DLUX(ctrl_left, ctrl.Font) + "," +
-                 CSRCFileStream.DLUY(ctrl_top, ctrl.Font);
-            buf += "," + CSRCFileStream.DLUX(ctrl.Width, ctrl.Font) + "," +
-                 CSRCFileStream.DLUY(ctrl.Height, ctrl.Font);
+            buf += "," + CSRCFileStream.DLUX(ctrl_left, form) + "," +
+                 CSRCFileStream.DLUY(ctrl_top, form);
+            buf += "," + CSRCFileStream.DLUX(ctrl.Width, form) + "," +
+                 CSRCFileStream.DLUY(ctrl.Height, form);
             buf += CSRCWindow.MakeStyleString(style.ToString(), not_style);
             buf += CRLF;
 
@@ -339,10 +338,10 @@ namespace Reticulata
             }
             buf += "SCROLLBAR ";
             buf += id;
-            buf += "," + CSRCFileStream.DLUX(ctrl_left, ctrl.Font) + "," +
-                 CSRCFileStream.DLUY(ctrl_top, ctrl.Font);
-            buf += "," + CSRCFileStream.DLUX(ctrl.Width, ctrl.Font) + "," +
-                 CSRCFileStream.DLUY(ctrl.Height, ctrl.Font);
+            buf += "," + CSRCFileStream.DLUX(ctrl_left, form) + "," +
+                 CSRCFileStream.DLUY(ctrl_top, form);
+            buf += "," + CSRCFileStream.DLUX(ctrl.Width, form) + "," +
+                 CSRCFileStream.DLUY(ctrl.Height, form);
             buf += CSRCWindow.MakeStyleString(style.ToString(), not_style);
             buf += CRLF;
 
@@ -377,12 +376,12 @@ namespace Reticulata
                 ctrl_top += parent.Top;
             }
             buf += "GROUPBOX ";
-            buf += "\"" + ctrl.Text + "\", ";
+            buf += "\"" + CSRCFileStream.Escape(ctrl.Text) + "\", ";
             buf += id;
-            buf += "," + CSRCFileStream.DLUX(ctrl_left, ctrl.Font) + "," +
-                 CSRCFileStream.DLUY(ctrl_top, ctrl.Font);
-            buf += "," + CSRCFileStream.DLUX(ctrl.Width, ctrl.Font) + "," +
-                 CSRCFileStream.DLUY(ctrl.Height, ctrl.Font);
+            buf += "," + CSRCFileStream.DLUX(ctrl_left, form) + "," +
+                 CSRCFileStream.DLUY(ctrl_top, form);
+            buf += "," + CSRCFileStream.DLUX(ctrl.Width, form) + "," +
+                 CSRCFileStream.DLUY(ctrl.Height, form);
             buf += CSRCWindow.MakeStyleString(style.ToString(), not_style);
             buf += CRLF;
 

@@ -46,8 +46,7 @@ namespace Reticulata
             resIDs.Add(id);
 
             string str = id + " DIALOGEX 0, 0, ";
-            // The form overload of DLUX/DLUY is used for the dialog size, while controls are
-            // measured with their own Font.
+            // Dialog units come from the form's font, for the dialog size as for every control.
             str += CSRCFileStream.DLUX(form.Width, form) + ", ";
             str += CSRCFileStream.DLUY(form.Height, form);
             str += CRLF;
@@ -103,7 +102,7 @@ namespace Reticulata
             string buf = "FONT ";
             // FONT takes the point size, typeface, weight (700 for bold, 400 otherwise), italic
             // flag and character set in hex.
-            buf += form.Font.SizeInPoints;
+            buf += form.Font.SizeInPoints.ToString(System.Globalization.CultureInfo.InvariantCulture);
             buf += ", \"" + form.Font.Name + "\", ";
             buf += form.Font.Bold ? "700, " : "400, ";
             buf += form.Font.Italic ? "1, " : "0, ";

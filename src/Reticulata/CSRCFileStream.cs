@@ -38,6 +38,21 @@ namespace Reticulata
       m_Stream.Write(str);
     }
 
+    public void Close()
+    {
+      m_Stream.Close();
+    }
+
+    /// <summary>
+    /// Text for a quoted string of the script, where a backslash starts an escape and a quote is
+    /// doubled: C:\a becomes C:\\a, say "hi" becomes say ""hi"", and a line break becomes \r\n.
+    /// Null gives an empty string, as it does when concatenated.
+    /// </summary>
+    public static string Escape(string text)
+    {
+      return (text ?? "").Replace("\\", "\\\\").Replace("\"", "\"\"").Replace("\r", "\\r").Replace("\n", "\\n");
+    }
+
     /// <summary>
     /// Dialog units are a quarter of the average character width across and an eighth of the
     /// character height down. The average width is that of the alphabet, rounded.

@@ -36,7 +36,7 @@ namespace Reticulata
 
 			// SysLink renders only text inside an anchor tag as a link, so the whole label is
 			// wrapped in one.
-			string text = "\"<a>" + ctrl.Text + "</a>\"";
+			string text = "\"<a>" + CSRCFileStream.Escape(ctrl.Text) + "</a>\"";
 			
 			return CSRCControl.Serialize(form, ctrl, name, resIDs, text, "SysLink", style, out buf);
 		}

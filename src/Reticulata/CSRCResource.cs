@@ -52,9 +52,12 @@ namespace Reticulata
 			}
 
 			// The first type with a static ResourceManager field is taken as the resources class;
-			// any failure loading types gives null.
-			Type[] ts = asm.GetTypes();
+			// types that fail to load are passed over.
+			Type[] ts = CSAssembly.GetTypes(asm);
 			foreach (Type type in ts) {
+				if (type == null) {
+					continue;
+				}
 				try {
 					FieldInfo[] fs = type.GetFields(BindingFlags.NonPublic|BindingFlags.Public|BindingFlags.Static);
 					foreach (FieldInfo f in fs) {
@@ -79,16 +82,16 @@ namespace Reticulata
 			}
 
 			Type rType = target.GetType();
+			ImageConverter converter = new ImageConverter();
+			byte[] bytes = (byte[])converter.ConvertTo(target, typeof(byte[]));
 			PropertyInfo[] pis = resType.GetProperties(BindingFlags.NonPublic|BindingFlags.Public|BindingFlags.Static);
 			foreach (PropertyInfo pi in pis) {
-				// Only properties of the target's exact type are checked, and only type identity
-				// is compared, so the first resource of that type matches, not the one with the
-				// same value.
+				// Only properties of the target's exact type are checked. A property may make a
+				// new image at each get, so the images are compared by their saved bytes.
 				if (pi.PropertyType == rType) {
 					//値が一緒なら。。
 					object val = pi.GetValue(null, null);
-					Type vType = val.GetType();
-					if (vType.GUID == rType.GUID) {
+					if (val != null && System.Linq.Enumerable.SequenceEqual((byte[])converter.ConvertTo(val, typeof(byte[])), bytes)) {
 						return pi.Name;
 					}
 				}
@@ -136,8 +139,8 @@ namespace Reticulata
 						resIDs.Add(resName);
 						
 						// Identifiers are padded to 25 columns to align the statements; longer
-						// names are left as they are.
-						for (;resName.Length<25;resName+=" ");
+						// names get one space.
+						for (resName+=" ";resName.Length<25;resName+=" ");
 						buf += resName;
 						buf += "BITMAP                  ";
 						buf += "\"" + file + "\"" + "\r\n";
@@ -146,9 +149,9 @@ namespace Reticulata
 						// by bare file name.
 						string filepath = Path.Combine(directory, file);
 						
-						// Bitmap.Save picks the format from the extension only when it can; an
-						// existing file is replaced.
-						bmp.Save(filepath);
+						// Saved as BMP whatever the image's own format; an existing file is
+						// replaced.
+						bmp.Save(filepath, System.Drawing.Imaging.ImageFormat.Bmp);
 					}
 				}
 			}
@@ -184,7 +187,7 @@ namespace Reticulata
 						string resName = "IDI_"+name.ToUpper();
 						resIDs.Add(resName);
 						
-						for (;resName.Length<25;resName+=" ");
+						for (resName+=" ";resName.Length<25;resName+=" ");
 						buf += resName;
 						buf += "ICON                    ";
 						buf += "\"" + file + "\"" + "\r\n";
@@ -195,6 +198,7 @@ namespace Reticulata
 						CSFileStream fs = new CSFileStream(filepath, FileMode.Create);
 						
 						icon.Save(fs.Stream);
+						fs.Close();
 					}
 				}
 			}
@@ -216,8 +220,8 @@ namespace Reticulata
 			bool flag = false;
 			PropertyInfo[] pis = resType.GetProperties(BindingFlags.Public|BindingFlags.NonPublic|BindingFlags.Static);
 			foreach (PropertyInfo pi in pis) {
-				// Every string-typed static property counts, including culture-neutral text that
-				// may hold quotes or line breaks written without escaping.
+				// Every string-typed static property counts, and its quotes, backslashes and line
+				// breaks are escaped.
 				if (pi.PropertyType == typeof(System.String)) {
 					object val = pi.GetValue(null, null);
 					if (val != null) {
@@ -233,11 +237,11 @@ namespace Reticulata
 						string resName = "IDS_"+name.ToUpper();
 						resIDs.Add(resName);
 						
-						for (;resName.Length<25;resName+=" ");
+						for (resName+=" ";resName.Length<25;resName+=" ");
 						buf += ("    ");
 						buf += resName;
 						buf += ("\"");
-						buf += str;
+						buf += CSRCFileStream.Escape(str);
 						buf += ("\"" + "\r\n");
 					}
 				}

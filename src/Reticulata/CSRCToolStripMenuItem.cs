@@ -43,7 +43,7 @@ namespace Reticulata
 				// their ID.
 				if (item.DisplayStyle == ToolStripItemDisplayStyle.Text ||
 					item.DisplayStyle == ToolStripItemDisplayStyle.ImageAndText) {
-					buf += ("\"" + item.Text + "\",    ");
+					buf += ("\"" + CSRCFileStream.Escape(item.Text) + "\",    ");
 				}
 				// Leaf IDs come from the item's Name, not its text, so two items with the same
 				// Name share one ID.
@@ -55,7 +55,7 @@ namespace Reticulata
 			else {
 				buf += (space);
 				buf += ("POPUP ");
-				buf += ("\""+item.Text+"\"");
+				buf += ("\""+CSRCFileStream.Escape(item.Text)+"\"");
 				buf += (CRLF);
 				buf += (space);
 				buf += ("BEGIN");

@@ -68,12 +68,12 @@ namespace Reticulata
 			// UDS_AUTOBUDDY is always added so the up-down binds to the edit written just before
 			// it in the dialog.
 			API.UDS uds = (API.UDS)((long)gwlStyle & 0xFFFF | (long)API.UDS.UDS_AUTOBUDDY);
+			gwlStyle &= RES.WS.MASK;
 			string style = "";
 			if (uds != 0) {
 				style += uds.ToString().Replace(',', '|');
 			}
-			// gwlStyle is not masked here, so every bit of the window style is written as WS
-			// flags.
+			// Only the window bits of the high word are written as WS flags.
 			if (gwlStyle != 0) {
 				if (uds != 0) {
 					style += "| ";

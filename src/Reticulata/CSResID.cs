@@ -40,14 +40,16 @@ namespace Reticulata
         /// <summary>
         /// Sorts by value first, so the header lists identifiers in numeric order rather than in
         /// the order they were added. Returns false, after logging, if the file cannot be written.
+        /// The file is closed either way.
         /// </summary>
         public bool DumpFile(string path, string using_rc)
         {
             this.Sort();
+            crisp.CSFileStream fs = null;
             try
             {
                 string buf = "";
-                crisp.CSFileStream fs = new crisp.CSFileStream(path, FileMode.Create);
+                fs = new crisp.CSFileStream(path, FileMode.Create);
                 fs.Write(HEADER);
                 buf += "// Used by " + Path.GetFileName(using_rc) + CRLF;
                 buf += "//" + CRLF;
@@ -56,12 +58,12 @@ namespace Reticulata
                 {
                     string id = pair.Key;
                     buf = "#define " + id;
-                    // Pads the name to 40 characters so values line up in a column; a name of 40
-                    // characters or more gets no space before its value.
-                    while (buf.Length < 40)
+                    // Pads "#define name" to 40 characters so values line up in a column; a
+                    // longer one gets a single space before its value.
+                    do
                     {
                         buf += " ";
-                    }
+                    } while (buf.Length < 40);
                     buf += pair.Value;
                     buf += CRLF;
                     fs.Write(buf);
@@ -83,6 +85,11 @@ namespace Reticulata
             {
                 crisp.CSConsole.Write(e.ToString());
                 return false;
+            }
+            finally
+            {
+                if (fs != null)
+                    fs.Close();
             }
             return true;
         }

@@ -89,8 +89,8 @@ namespace Reticulata
 
     /// <summary>
     /// Creates an instance of every class deriving from Form and records each MenuStrip field by
-    /// field name. Any exception stops the scan but keeps the forms found so far, and the method
-    /// still returns true.
+    /// field name. A form that cannot be created is reported and skipped, and the method still
+    /// returns true.
     /// </summary>
     public bool CollectForm(string asm_path)
     {
@@ -106,7 +106,7 @@ namespace Reticulata
       {
         foreach (Type type in types)
         {
-          if (!type.IsClass)
+          if (type == null || !type.IsClass)
             continue;
 
           // IsBaseType checks only strict ancestors, so Form itself is matched by the equality
@@ -118,8 +118,17 @@ namespace Reticulata
           crisp.CSConsole.WriteLine(type.FullName);
 
           // The true argument allows non-public parameterless constructors; a type without one
-          // throws and ends the whole scan.
-          Form form = System.Activator.CreateInstance(type, true) as Form;
+          // throws, and is reported and skipped.
+          Form form = null;
+          try
+          {
+            form = System.Activator.CreateInstance(type, true) as Form;
+          }
+          catch (Exception e)
+          {
+            crisp.CSConsole.WriteLine((e.InnerException ?? e).Message);
+            continue;
+          }
           if (form != null)
           {
             m_Forms.Add(form);
@@ -134,9 +143,10 @@ namespace Reticulata
               MenuStrip menu = obj as MenuStrip;
               if (menu != null)
               {
-                // Keys are field names only, so two forms each with a field of the same name make
-                // Add throw, which also ends the scan.
-                m_Menus.Add(name, menu);
+                // Keys are field names only, so of two forms each with a field of the same name
+                // only the first form's menu is written.
+                if (!m_Menus.ContainsKey(name))
+                  m_Menus.Add(name, menu);
               }
             }
           }
@@ -242,6 +252,10 @@ namespace Reticulata
         }
       }
 
+      // The menus belong to the forms, so the forms are disposed once the menus are written.
+      foreach (Form form in m_Forms)
+        form.Dispose();
+
       //***************************************************************************
       value = "";
       if(CSRCResource.Serialize(m_Assembly.Assembly, resIDs, directory, out value))
@@ -261,6 +275,7 @@ namespace Reticulata
       value = "#endif    // 日本語 resources\r\n";
       value += SEPARATE;
       stream.Write(value);
+      stream.Close();
 
 
       // The header is written last, after every serializer has had the chance to register IDs in

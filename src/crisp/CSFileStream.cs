@@ -5,8 +5,8 @@ namespace crisp
 {
   //-------------------------------------------------------------------------------
   /// <summary>
-  /// Text and binary output to a file that callers never close, so the stream is unbuffered and
-  /// every write is in the file at once.
+  /// Text and binary output to a file; the stream is unbuffered, so every write is in the file at
+  /// once, and Close releases the file.
   /// </summary>
   //-------------------------------------------------------------------------------
   public class CSFileStream
@@ -29,6 +29,11 @@ namespace crisp
     {
       byte[] bytes = m_Encoding.GetBytes(str);
       m_Stream.Write(bytes, 0, bytes.Length);
+    }
+
+    public void Close()
+    {
+      m_Stream.Close();
     }
 
     public Stream Stream

@@ -1,7 +1,9 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -9,7 +11,8 @@ using Xunit;
 
 namespace Reticulata.Tests
 {
-  // One run of the converter on this test assembly, shared by the tests below.
+  // One run of the converter on this test assembly, shared by the tests below, under regional
+  // settings that write a comma for the decimal point.
   public class Converted
   {
     public readonly string Directory = Path.Combine(Path.GetTempPath(), "reticulata-" + Guid.NewGuid().ToString("N"));
@@ -17,13 +20,16 @@ namespace Reticulata.Tests
     public readonly string Console;
     public readonly string Script;
     public readonly string Header;
+    public readonly byte[] Icon;
 
     public Converted()
     {
       System.IO.Directory.CreateDirectory(Directory);
       TextWriter saved = System.Console.Out;
+      CultureInfo culture = Thread.CurrentThread.CurrentCulture;
       StringWriter output = new StringWriter();
       System.Console.SetOut(output);
+      Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
       try
       {
         Result = new FoToRe().Convert(typeof(MainForm).Assembly.Location, new CSResID(), Directory);
@@ -31,16 +37,18 @@ namespace Reticulata.Tests
       finally
       {
         System.Console.SetOut(saved);
+        Thread.CurrentThread.CurrentCulture = culture;
       }
       Console = output.ToString();
       Script = Encoding.GetEncoding(932).GetString(Read("Reticulata.Tests.rc"));
       Header = Encoding.ASCII.GetString(Read("Reticulata.Tests_resource.h"));
+      Icon = Read("AppIcon.ico");
     }
 
-    // The converter never closes its files, so they are read beside its open handles.
+    // Read with no sharing, which fails while the converter still holds the file open.
     public byte[] Read(string name)
     {
-      using (FileStream fs = new FileStream(Path.Combine(Directory, name), FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+      using (FileStream fs = new FileStream(Path.Combine(Directory, name), FileMode.Open, FileAccess.Read, FileShare.None))
       using (MemoryStream ms = new MemoryStream())
       {
         fs.CopyTo(ms);
@@ -77,8 +85,11 @@ namespace Reticulata.Tests
       string rc = m_Run.Script;
       Assert.Contains("IDD_MAINFORM DIALOGEX 0, 0, ", rc);
       Assert.Contains("IDD_SECONDFORM DIALOGEX 0, 0, ", rc);
+      Assert.Contains("IDD_TOOLFORM DIALOGEX 0, 0, ", rc);
+      Assert.DoesNotContain("IDD_ARGUMENTFORM", rc);
+      Assert.Contains("Reticulata.Tests.ArgumentForm", m_Run.Console);
       Assert.Matches("\r\nSTYLE WS_[^\r]*WS_VISIBLE", rc);
-      Assert.Contains("\r\nMENU IDR_MAINMENU\r\nFONT " + Control.DefaultFont.SizeInPoints + ", \"" + Control.DefaultFont.Name + "\", 400, 0, 0x", rc);
+      Assert.Contains("\r\nMENU IDR_MAINMENU\r\nFONT " + Control.DefaultFont.SizeInPoints.ToString(CultureInfo.InvariantCulture) + ", \"" + Control.DefaultFont.Name + "\", 400, 0, 0x", rc);
       Assert.Contains("\r\nPUSHBUTTON \"OK\",IDC_OKBUTTON,", rc);
       Assert.Contains("\r\nCHECKBOX \"Agree\",IDC_AGREECHECK,", rc);
       Assert.Contains("\r\nLTEXT \"Name\",IDC_NAMELABEL,", rc);
@@ -90,11 +101,14 @@ namespace Reticulata.Tests
       Assert.Contains("\r\nCONTROL IDB_LOGO, IDC_LOGOPICTURE, \"Static\" ,SS_BITMAP|", rc);
       Assert.Contains("\r\nCONTROL \"<a>home</a>\", IDC_HOMELINK, \"SysLink\" ,", rc);
 
-      // The panel sits at 40,80 and its button at 10,20 inside it.
+      // The panel sits at 40,80 and its button at 10,20 inside it. Controls of another font are
+      // measured in the form's font all the same.
       Font font = Control.DefaultFont;
-      Assert.Contains("\r\nPUSHBUTTON \"\",IDC_INNERBUTTON," + CSRCFileStream.DLUX(50, font) + "," + CSRCFileStream.DLUY(100, font) + ",", rc);
+      Assert.Contains("\r\nPUSHBUTTON \"\",IDC_INNERBUTTON," + CSRCFileStream.DLUX(50, font) + "," + CSRCFileStream.DLUY(100, font) + "," +
+                      CSRCFileStream.DLUX(60, font) + "," + CSRCFileStream.DLUY(24, font) + ",", rc);
+      Assert.Matches("IDC_ITEMLIST, \"SysListView32\" ,[^\r]*,0,0," + CSRCFileStream.DLUX(120, font) + "," + CSRCFileStream.DLUY(90, font) + "\r\n", rc);
 
-      Assert.Matches("\r\nEDITTEXT IDC_COUNTSPIN_EDIT,[^\r]*\r\nCONTROL \"\", IDC_COUNTSPIN, \"msctls_updown32\" ,UDS_AUTOBUDDY\\|", rc);
+      Assert.Matches("\r\nEDITTEXT IDC_COUNTSPIN_EDIT,[^\r]*\r\nCONTROL \"\", IDC_COUNTSPIN, \"msctls_updown32\" ,UDS_ALIGNRIGHT\\| UDS_AUTOBUDDY\\| WS_", rc);
 
       // A control field with no serializer is reported and left out.
       Assert.Contains("MenuStrip is not support.", m_Run.Console);
@@ -124,14 +138,16 @@ namespace Reticulata.Tests
     {
       string rc = m_Run.Script;
       Assert.Contains("\r\nIDB_LOGO                 BITMAP                  \"Logo.bmp\"\r\n", rc);
+      Assert.Contains("\r\nIDB_BACKGROUNDPATTERNIMAGE BITMAP                  \"BackgroundPatternImage.bmp\"\r\n", rc);
       Assert.Contains("\r\nIDI_APPICON              ICON                    \"AppIcon.ico\"\r\n", rc);
       Assert.Contains("STRINGTABLE\r\nBEGIN\r\n" +
                       "    IDS_GREETING             \"Hello\"\r\n" +
                       "    IDS_FAREWELL             \"Bye\"\r\n" +
+                      "    IDS_QUESTION             \"Say \"\"hi\"\"\\r\\nin C:\\\\temp\"\r\n" +
                       "END\r\n", rc);
 
-      Assert.True(File.Exists(Path.Combine(m_Run.Directory, "Logo.bmp")));
-      using (Icon icon = new Icon(new MemoryStream(m_Run.Read("AppIcon.ico"))))
+      Assert.Equal("BM", Encoding.ASCII.GetString(m_Run.Read("Logo.bmp"), 0, 2));
+      using (Icon icon = new Icon(new MemoryStream(m_Run.Icon)))
       {
         Assert.True(icon.Width > 0);
       }

@@ -34,8 +34,29 @@ namespace Reticulata.Tests
       nameLabel.Text = "Name";
       framePanel.Bounds = new Rectangle(40, 80, 200, 100);
       innerButton.Bounds = new Rectangle(10, 20, 60, 24);
+      innerButton.Font = new Font(FontFamily.GenericSansSerif, 20f);
       framePanel.Controls.Add(innerButton);
       Controls.AddRange(new Control[] { mainMenu, okButton, agreeCheck, nameLabel, nameText, kindCombo, framePanel });
+    }
+  }
+
+  // A form that cannot be created, then one with a menu field of MainForm's name: the scan goes on
+  // past both.
+  public class ArgumentForm : Form
+  {
+    public ArgumentForm(string title)
+    {
+      Text = title;
+    }
+  }
+
+  public class ToolForm : Form
+  {
+    MenuStrip mainMenu = new MenuStrip();
+
+    public ToolForm()
+    {
+      Controls.Add(mainMenu);
     }
   }
 
@@ -50,6 +71,8 @@ namespace Reticulata.Tests
     public SecondForm()
     {
       logoPicture.Image = Resources.Logo;
+      itemList.Size = new Size(120, 90);
+      itemList.Font = new Font(FontFamily.GenericSansSerif, 20f);
       homeLink.Text = "home";
       Controls.AddRange(new Control[] { itemList, itemTree, logoPicture, homeLink, countSpin });
     }
@@ -62,6 +85,15 @@ namespace Reticulata.Tests
 
   class UpDownButtons : Control
   {
+    protected override CreateParams CreateParams
+    {
+      get
+      {
+        CreateParams cp = base.CreateParams;
+        cp.Style |= 0x4; // UDS_ALIGNRIGHT
+        return cp;
+      }
+    }
   }
 
   class SpinBox : NumericUpDown
@@ -80,9 +112,11 @@ namespace Reticulata.Tests
   {
     static ResourceManager resourceMan = new ResourceManager("Reticulata.Tests.Resources", typeof(Resources).Assembly);
 
+    internal static Bitmap BackgroundPatternImage { get; } = new Bitmap(4, 4);
     internal static Bitmap Logo { get; } = new Bitmap(8, 8);
     internal static Icon AppIcon { get; } = new Icon(SystemIcons.Application, 16, 16);
     internal static string Greeting { get { return "Hello"; } }
     internal static string Farewell { get { return "Bye"; } }
+    internal static string Question { get { return "Say \"hi\"\r\nin C:\\temp"; } }
   }
 }
