@@ -13,7 +13,8 @@ namespace crisp
 
     public static string ReadLine()
     {
-      Console.CursorLeft = m_Indent;
+      if (!Console.IsOutputRedirected)
+        Console.CursorLeft = m_Indent;
       return Console.ReadLine();
     }
 
@@ -36,8 +37,8 @@ namespace crisp
 
     /// <summary>
     /// Splits on '\n' and ends every piece but the last with a line break, so text without a final
-    /// newline leaves the cursor on the same line. Console errors, such as redirected output, are
-    /// ignored.
+    /// newline leaves the cursor on the same line. Redirected output has no cursor to indent, and
+    /// other console errors are ignored.
     /// </summary>
     static void _Write(string str)
     {
@@ -58,7 +59,7 @@ namespace crisp
 
           // Only lines starting at column 0 are indented, so output that continues a partial line
           // is not moved.
-          if(Console.CursorLeft==0)
+          if(!Console.IsOutputRedirected && Console.CursorLeft==0)
             Console.CursorLeft = m_Indent;
 
           Console.Write(s);
@@ -104,7 +105,7 @@ namespace crisp
       {
         foreach(string s in strs)
         {
-          if (Console.CursorLeft == 0)
+          if (!Console.IsOutputRedirected && Console.CursorLeft == 0)
             Console.CursorLeft = m_Indent;
 
           Console.WriteLine(s);

@@ -45,9 +45,12 @@ namespace crisp
       Type[] types = CSAssembly.GetTypes(asm);
       try
       {
-        // A null entry from a partial type load throws here and silently ends the scan.
+        // A null entry from a partial type load is passed over.
         foreach (Type type in types)
         {
+          if (null == type)
+            continue;
+
           MethodInfo[] mis = type.GetMethods();
           foreach (MethodInfo mi in mis)
           {

@@ -59,9 +59,9 @@ namespace crisp
         // ベースクラスがDisposableならDisposeメソッドの有無で判定
         if (IsDisposable(type.BaseType))
         {
-          // When the base class is disposable, the result depends only on whether a public Dispose
-          // method is found, not on the interface list.
-          if (type.GetMethod("Dispose")==null)
+          // When the base class is disposable, a public Dispose method or the inherited interface,
+          // which an explicit implementation leaves as the only sign, makes the type disposable.
+          if (type.GetMethod("Dispose")==null && !typeof(System.IDisposable).IsAssignableFrom(type))
             return false;
           return true;
         }
@@ -208,11 +208,10 @@ namespace crisp
         
         foreach(var fi in fis)
         {
-          if (fi.ReturnType != type)
+          if (fi.ReturnType != type || fi.GetParameters().Length != 0)
             continue;
 
-          // Invokes the first static method whose return type matches. A method with parameters
-          // throws, and that ends the whole search with null.
+          // Invokes the first parameterless static method whose return type matches.
           return fi.Invoke(null, null);
         }
       }

@@ -131,6 +131,17 @@ namespace Reticulata.Tests
       public string m_Name = null;
     }
 
+    class ExplicitDisposable : IDisposable
+    {
+      void IDisposable.Dispose()
+      {
+      }
+    }
+
+    class DerivedFromExplicit : ExplicitDisposable
+    {
+    }
+
     [Fact]
     public void TypeHelperWalksTypesAndFindsInstances()
     {
@@ -142,6 +153,7 @@ namespace Reticulata.Tests
       Assert.True(CSTypeHelper.IsDisposable(typeof(Form)));
       Assert.True(CSTypeHelper.IsDisposable(typeof(MemoryStream)));
       Assert.False(CSTypeHelper.IsDisposable(typeof(string)));
+      Assert.True(CSTypeHelper.IsDisposable(typeof(DerivedFromExplicit)));
 
       Assert.Same(Holder.Marker, CSTypeHelper.FindInstance(typeof(Holder).Assembly, typeof(Marker)));
       Assert.Same(Holder.Marker, CSTypeHelper.GetInstance(typeof(Holder).Assembly, typeof(Marker)));
