@@ -24,7 +24,7 @@ namespace Reticulata
                 buf += GetStyleString(form);
                 buf += GetMenuString(form);
                 buf += GetFontString(form);
-                buf += GetContorlsString(form, resIDs);
+                buf += GetControlsString(form, resIDs);
                 buf += CRLF;
             }
             catch
@@ -57,21 +57,21 @@ namespace Reticulata
             string buf = "STYLE ";
             // The form style is split the same way as for controls: the low 16 bits are read as
             // dialog styles, and the window bits are kept through RES.WS.MASK.
-            RES.WS aby_style = (RES.WS)(ulong)win32.API.GetWindowLong(form, win32.API.GWL.GWL_STYLE);
-            win32.API.DS ms_style = (win32.API.DS)((long)aby_style & 0xFFFFL);
-            aby_style &= RES.WS.MASK;
+            RES.WS ws_style = (RES.WS)(ulong)win32.API.GetWindowLong(form, win32.API.GWL.GWL_STYLE);
+            win32.API.DS ds_style = (win32.API.DS)((long)ws_style & 0xFFFFL);
+            ws_style &= RES.WS.MASK;
 
-            string aby_style_str = aby_style.ToString();
-            string ms_style_str = ms_style == 0 ? "" : ms_style.ToString();
+            string ws_style_str = ws_style.ToString();
+            string ds_style_str = ds_style == 0 ? "" : ds_style.ToString();
 
             // The separator is added only when both parts are nonempty. The window part is written
             // first.
-            if (ms_style_str.Length > 0 && aby_style_str.Length > 0)
+            if (ds_style_str.Length > 0 && ws_style_str.Length > 0)
             {
-                aby_style_str += "| ";
+                ws_style_str += "| ";
             }
-            buf += aby_style_str.Replace(',', '|');
-            buf += ms_style_str.Replace(',', '|');
+            buf += ws_style_str.Replace(',', '|');
+            buf += ds_style_str.Replace(',', '|');
             buf += CRLF;
             return buf;
         }
@@ -110,7 +110,7 @@ namespace Reticulata
             buf += CRLF;
             return buf;
         }
-        private static string GetContorlsString(Form form, CSResID resIDs)
+        private static string GetControlsString(Form form, CSResID resIDs)
         {
             string buf = "BEGIN" + CRLF;
 

@@ -400,9 +400,9 @@ namespace Reticulata
 
             // Splits the style into its window part and its control part; only the low four bits
             // are treated as progress-bar style.
-            RES.WS aby_style = (RES.WS)win32.API.GetWindowLong(ctrl, win32.API.GWL.GWL_STYLE);
-            win32.API.PBS style = (win32.API.PBS)((long)aby_style & 0xFL);
-            aby_style &= RES.WS.MASK;
+            RES.WS ws_style = (RES.WS)win32.API.GetWindowLong(ctrl, win32.API.GWL.GWL_STYLE);
+            win32.API.PBS style = (win32.API.PBS)((long)ws_style & 0xFL);
+            ws_style &= RES.WS.MASK;
 
             // Each part is written only when it is nonzero, and the separator appears only when
             // both parts are present.
@@ -411,13 +411,13 @@ namespace Reticulata
             {
                 style_str += style.ToString().Replace(',', '|');
             }
-            if (aby_style != 0)
+            if (ws_style != 0)
             {
                 if (style != 0)
                 {
                     style_str += "| ";
                 }
-                style_str += aby_style.ToString().Replace(',', '|');
+                style_str += ws_style.ToString().Replace(',', '|');
             }
 
             return CSRCControl.Serialize(form, ctrl, name, resIDs, "msctls_progress32",
@@ -433,9 +433,9 @@ namespace Reticulata
             buf = "";
             if (ctrl == null) { return false; }
 
-            RES.WS aby_style = (RES.WS)win32.API.GetWindowLong(ctrl, win32.API.GWL.GWL_STYLE);
-            win32.API.LVS style = (win32.API.LVS)((long)aby_style & 0xFFFFL);
-            aby_style &= RES.WS.MASK;
+            RES.WS ws_style = (RES.WS)win32.API.GetWindowLong(ctrl, win32.API.GWL.GWL_STYLE);
+            win32.API.LVS style = (win32.API.LVS)((long)ws_style & 0xFFFFL);
+            ws_style &= RES.WS.MASK;
 
             string style_str = "";
             // LVS_ICON is the zero value of the view-type field, so it is left out as the default.
@@ -444,13 +444,13 @@ namespace Reticulata
             {
                 style_str += style.ToString().Replace(',', '|');
             }
-            if (aby_style != 0)
+            if (ws_style != 0)
             {
                 if (style != win32.API.LVS.LVS_ICON)
                 {
                     style_str += "| ";
                 }
-                style_str += aby_style.ToString().Replace(',', '|');
+                style_str += ws_style.ToString().Replace(',', '|');
             }
 
             return CSRCControl.Serialize(form, ctrl, name, resIDs, "SysListView32",

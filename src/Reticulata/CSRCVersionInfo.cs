@@ -55,11 +55,11 @@ namespace Reticulata
 		{
 			string str;
 			//日本語の場合は、411
-			string tabbolID = "041104b0";
+			string tableID = "041104b0";
 			
 			str  = "    BLOCK \"StringFileInfo\"\r\n";
 			str += "    BEGIN\r\n";
-			str += "        BLOCK \""+tabbolID+"\"" + "\r\n";
+			str += "        BLOCK \""+tableID+"\"" + "\r\n";
 			str += "        BEGIN\r\n";
 			str += "            VALUE \"Comments\", \""         + vi.Comments         + "\""+ "\r\n";
 			str += "            VALUE \"CompanyName\", \""      + vi.CompanyName      + "\""+ "\r\n";

@@ -26,9 +26,9 @@ namespace Reticulata
                                      "//\r\n" +
                                      "// TEXTINCLUDE//\r\n";
     const string END_TEXTINCLUDE = "#endif    // APSTUDIO_INVOKED\r\n\r\n\r\n";
-    const string TEXINCLUDE1 = "1 TEXTINCLUDE \r\nBEGIN\r\n    \"resource.h\\0\"\r\nEND\r\n\r\n";
-    const string TEXINCLUDE2 = "2 TEXTINCLUDE \r\nBEGIN\r\n    \"#include \"\"afxres.h\"\"\\r\\n\"\r\n    \"\\0\"\r\nEND\r\n";
-    const string TEXINCLUDE3 = "3 TEXTINCLUDE \r\nBEGIN\r\n    \"\\r\\n\"\r\n    \"\\0\"\r\nEND\r\n\r\n";
+    const string TEXTINCLUDE1 = "1 TEXTINCLUDE \r\nBEGIN\r\n    \"resource.h\\0\"\r\nEND\r\n\r\n";
+    const string TEXTINCLUDE2 = "2 TEXTINCLUDE \r\nBEGIN\r\n    \"#include \"\"afxres.h\"\"\\r\\n\"\r\n    \"\\0\"\r\nEND\r\n";
+    const string TEXTINCLUDE3 = "3 TEXTINCLUDE \r\nBEGIN\r\n    \"\\r\\n\"\r\n    \"\\0\"\r\nEND\r\n\r\n";
 
     enum MACORS
     {
@@ -199,9 +199,9 @@ namespace Reticulata
       //***************************************************************************
       stream.Write(BEGIN_TEXTINCLUDE);
 
-      stream.Write(TEXINCLUDE1.Replace("resource.h", headfile));
-      stream.Write(TEXINCLUDE2);
-      stream.Write(TEXINCLUDE3);
+      stream.Write(TEXTINCLUDE1.Replace("resource.h", headfile));
+      stream.Write(TEXTINCLUDE2);
+      stream.Write(TEXTINCLUDE3);
 
       stream.Write(END_TEXTINCLUDE);
 

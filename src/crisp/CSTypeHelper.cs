@@ -202,17 +202,17 @@ namespace crisp
 
       try
       {
-        System.Reflection.MethodInfo[] fis = target.GetMethods(System.Reflection.BindingFlags.Static | 
+        System.Reflection.MethodInfo[] mis = target.GetMethods(System.Reflection.BindingFlags.Static | 
                                                                System.Reflection.BindingFlags.NonPublic |
                                                                System.Reflection.BindingFlags.Public);
         
-        foreach(var fi in fis)
+        foreach(var mi in mis)
         {
-          if (fi.ReturnType != type || fi.GetParameters().Length != 0)
+          if (mi.ReturnType != type || mi.GetParameters().Length != 0)
             continue;
 
           // Invokes the first parameterless static method whose return type matches.
-          return fi.Invoke(null, null);
+          return mi.Invoke(null, null);
         }
       }
       catch(Exception e)
