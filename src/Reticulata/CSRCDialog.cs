@@ -57,7 +57,7 @@ namespace Reticulata
             string buf = "STYLE ";
             // The form style is split the same way as for controls: the low 16 bits are read as
             // dialog styles, and the window bits are kept through RES.WS.MASK.
-            RES.WS ws_style = (RES.WS)(ulong)win32.API.GetWindowLong(form, win32.API.GWL.GWL_STYLE);
+            RES.WS ws_style = (RES.WS)win32.API.GetWindowLong(form, win32.API.GWL.GWL_STYLE);
             win32.API.DS ds_style = (win32.API.DS)((long)ws_style & 0xFFFFL);
             ws_style &= RES.WS.MASK;
 
@@ -128,11 +128,10 @@ namespace Reticulata
                 if (crisp.CSTypeHelper.IsBaseType(field.FieldType, typeof(Control)))
                 {
                     string name = field.Name;
-                    Control ctrl = null;
 
                     // A field that holds null reaches the serializer, which returns false, so it
                     // is skipped without a message.
-                    ctrl = (Control)field.GetValue(form);
+                    Control ctrl = (Control)field.GetValue(form);
                     if (crisp.CSTypeHelper.IsDerived(field.FieldType, typeof(ButtonBase)))
                     {
                         if (!CSRCButton.Serialize(form, (ButtonBase)ctrl, name, resIDs, out str)) continue;

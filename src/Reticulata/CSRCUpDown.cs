@@ -19,7 +19,7 @@ namespace Reticulata
 
 			string resName = "IDC_" + name.ToUpper();
 			// Only the low word is kept as ES flags for the EDITTEXT statement.
-			API.ES es = (API.ES)((long)API.GetWindowLong(ctrl, API.GWL.GWL_STYLE) & 0xFFFF);
+			API.ES es = (API.ES)(API.GetWindowLong(ctrl, API.GWL.GWL_STYLE) & 0xFFFF);
 			
 			resIDs.Add(resName);
 

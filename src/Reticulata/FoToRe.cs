@@ -80,11 +80,9 @@ namespace Reticulata
       if (directory == null)
         directory = Path.GetDirectoryName(Path.GetFullPath(asm_path));
       string head = Path.Combine(directory, name + "_resource.h");
-      string rc = name + ".rc";
-      rc = Path.Combine(directory, rc);
+      string rc = Path.Combine(directory, name + ".rc");
 
-      bool result = Output(resIDs, head, rc, directory);
-      return result;
+      return Output(resIDs, head, rc, directory);
     }
 
     /// <summary>
@@ -136,9 +134,8 @@ namespace Reticulata
             FieldInfo[] fields = form.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             foreach (var field in fields)
             {
-              object obj = null;
               string name = field.Name;
-              obj = field.GetValue(form);
+              object obj = field.GetValue(form);
 
               MenuStrip menu = obj as MenuStrip;
               if (menu != null)
@@ -181,9 +178,8 @@ namespace Reticulata
 
 
       //***************************************************************************
-      string value = "";
-      value = "/////////////////////////////////////////////////////////////////////////////\r\n" +
-              "// 日本語 resources\r\n\r\n";
+      string value = "/////////////////////////////////////////////////////////////////////////////\r\n" +
+                     "// 日本語 resources\r\n\r\n";
 
       // Everything from here to the final #endif is inside this conditional, so each later section
       // must be written before that closing line.
